@@ -6,7 +6,7 @@ ask() { exec 4<>/dev/tcp/127.0.0.1/$port && echo $1 >&4 && timeout 5 cat <&4; }
 mkdir $t/home
 $agent $port 2 7.0 $t/home $t/config $t/log 500 3 3 &
 pid=$!
-until exec 3<>/dev/tcp/127.0.0.1/$port; do sleep 0.2; done 2>/dev/null
+for i in {1..50}; do exec 3<>/dev/tcp/127.0.0.1/$port && break; sleep .2; done 2>/dev/null
 check "silent client dropped" 'read -t 5 <&3; [ $? = 1 ]'
 check "requests answered" '[ "$(ask a) $(ask b)" = "OCX 7.0: a OCX 7.0: b" ]'
 check "ends after run limit" 'timeout 9 tail --pid=$pid -f /dev/null'
